@@ -204,8 +204,6 @@ namespace RadioRecorder
             this.recording_.infoSaveLocation = infoSaveLocation_;
             this.recording_.infoDisableNotification = this.infoDisableNotification_;
             this.dateFormat_.infoFilenameFormat = infoFilenameFormat_;
-            // Night-program flag is never passed to DateFormat by InitForms, so it only reaches
-            // the page through Cancel.
             dateFormat_.infoNightProgram = infoNightProgram_;
 		}
 
@@ -238,6 +236,7 @@ namespace RadioRecorder
             this.recording_ = new Recording(this.infoBitRate, this.infoMode, this.infoSaveLocation
                 ,this.infoDisableNotification);
             this.dateFormat_ = new DateFormat(this.infoFilenameFormat);
+            this.dateFormat_.infoNightProgram = this.infoNightProgram;
             this.radioRecorderVersion_ = new RadioRecorderVersion();
         }
 

@@ -12,7 +12,7 @@ using VbPowerPack;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Diagnostics;
-using RadioRecorder.OriginalControl;
+using OriginalControl;
 
 namespace RadioRecorder
 {
@@ -931,7 +931,7 @@ namespace RadioRecorder
 									case "Device":
 										reader.Read();
 										reader.Read();
-										th.Device = new Guid(reader.Value);
+										th.set_Device(new Guid(reader.Value));
 										break;
 									case "DayOfWeek":
 										for(int i = 0; i < 7; i ++)

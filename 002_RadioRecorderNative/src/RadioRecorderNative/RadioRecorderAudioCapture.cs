@@ -112,3 +112,19 @@ internal struct tWAVEFORMATEX
   public ushort wBitsPerSample;
   public ushort cbSize;
 }
+
+/// <summary>
+/// The Windows SYSTEMTIME: eight ushorts, year first.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
+internal struct _SYSTEMTIME
+{
+  public ushort wYear;
+  public ushort wMonth;
+  public ushort wDayOfWeek;
+  public ushort wDay;
+  public ushort wHour;
+  public ushort wMinute;
+  public ushort wSecond;
+  public ushort wMilliseconds;
+}

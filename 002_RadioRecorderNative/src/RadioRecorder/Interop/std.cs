@@ -20,7 +20,9 @@ namespace RadioRecorder.Interop
     [StructLayout(LayoutKind.Sequential)]
     public struct _Container_base12
     {
-      _Iterator_base12* _Myproxy;
+      // Nothing reads the proxy; a 4-byte field keeps the 32-bit layout (a std::string of 28
+      // bytes) on a 64-bit process, so the fixed offsets of the records stay as written.
+      uint _Myproxy;
     }
 
     [StructLayout(LayoutKind.Sequential)]
