@@ -92,9 +92,10 @@ namespace VbPowerPack
     internal void DrawCaption(Graphics g, Rectangle band)
     {
       CaptionBlend.Fill(g, band);
+      using (Pen pen = new Pen(CaptionHighlightColor)) g.DrawLine(pen, band.Left, band.Bottom - 1, band.Right, band.Bottom - 1);
       using (Font font = new Font(Font, FontStyle.Bold))
-      using (Brush brush = new SolidBrush(CaptionHighlightColor))
       {
+        Brush brush = Brushes.White;
         StringFormat format = new StringFormat();
         format.LineAlignment = StringAlignment.Center;
         g.DrawString(Text, font, brush, new RectangleF(band.X + 6, band.Y, band.Width - 6, band.Height), format);
