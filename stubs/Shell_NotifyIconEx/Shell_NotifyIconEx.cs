@@ -27,11 +27,12 @@ public class Shell_NotifyIconEx
 
   /// <summary>
   /// The icon's right-click opens the context menu whose handle is hMenu, one of those that the
-  /// control with handle hWnd holds.
+  /// control with handle hWnd holds; the icon goes with that control.
   /// </summary>
   public void ConnectMyMenu(IntPtr hWnd, IntPtr hMenu)
   {
     Control control = Control.FromHandle(hWnd);
+    control.Disposed += delegate { notifyIcon_.Dispose(); };
     foreach (FieldInfo field in control.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
     {
       ContextMenu menu = field.GetValue(control) as ContextMenu;

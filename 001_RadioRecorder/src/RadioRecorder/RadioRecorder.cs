@@ -62,6 +62,7 @@ namespace RadioRecorder
 		private ConfigureDialog configureDialog = null;
 		private Shell_NotifyIconEx notifyBalloonIcon;
 		private string SystemNotificationSound;
+		private bool exiting = false;
 
 		public RadioRecorder()
 		{
@@ -807,6 +808,10 @@ namespace RadioRecorder
 
 		private void RadioRecorder_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			// Application.Exit closes this window again: Exit has already saved, so it just closes.
+			if(exiting)
+				return;
+
 			if(MessageBox.Show("RadioRecorderを終了してもよろしいですか？", "確認", MessageBoxButtons.YesNo, (MessageBoxIcon)MB_ICONQUESTION, MessageBoxDefaultButton.Button2)
 				== DialogResult.No)
 			{
@@ -862,6 +867,7 @@ namespace RadioRecorder
 			}
 
 
+			exiting = true;
 			System.Windows.Forms.Application.Exit();
 			return true;
 		}
@@ -1067,7 +1073,12 @@ namespace RadioRecorder
 
 		private void menuItemHide_Click(object sender, System.EventArgs e)
 		{
+			// Showing a window that was minimized raises Resize while it is still minimized, which
+			// would hide it again: it is shown restored, with RadioRecorder_Resize held back.
+			this.Resize -= new System.EventHandler(this.RadioRecorder_Resize);
 			this.Visible = !this.Visible;
+			this.WindowState = FormWindowState.Normal;
+			this.Resize += new System.EventHandler(this.RadioRecorder_Resize);
 		}
 
 		private void menuExit_Click(object sender, System.EventArgs e)
