@@ -10,4 +10,4 @@ fi
 dotnet build tests/RadioRecorder.Tests/RadioRecorder.Tests.csproj -nologo -v quiet
 runner="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
-xvfb-run -a -s "-screen 0 1024x768x24" bash -c "openbox >/dev/null 2>&1 & sleep 1; mono '$runner' tests/RadioRecorder.Tests/bin/Debug/net48/RadioRecorder.Tests.dll -parallel none" | tee /tmp/radiorecorder-tests.log
+xvfb-run -a -s "-screen 0 1024x768x24" bash -c "openbox >/dev/null 2>&1 & sleep 1; mono '$runner' tests/RadioRecorder.Tests/bin/Debug/net48/RadioRecorder.Tests.dll -parallel none -noshadow" | tee /tmp/radiorecorder-tests.log
