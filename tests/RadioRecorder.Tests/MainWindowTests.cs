@@ -68,10 +68,8 @@ namespace RadioRecorderTests
     public void ClosingSavesBothFilesAndTheNextStartReadsThem()
     {
       Ui.WorkFolder();
-      Ui.Alone(delegate
+      Ui.Run(() => new MainWindow(), delegate(Form form)
       {
-        MainWindow form = new MainWindow();
-        form.Show();
         Ui.Get<ExtendedCheckedListBox>(form, "ReserveBox").Items.Add(
           new ExtendedCheckedItem(Entry("朝の番組", new DateTime(2027, 1, 2, 6, 0, 0), new TimeSpan(0, 30, 0)), CheckState.Checked));
         ConfigureDialog settings = Ui.Get<ConfigureDialog>(form, "configureDialog");

@@ -71,21 +71,21 @@ namespace RadioRecorderTests
       File.WriteAllText(program, "#!/bin/sh\necho \"$1\" >> \"" + folder + "/calls.txt\"\n");
       Process.Start("chmod", "+x \"" + program + "\"").WaitForExit();
       ExtendedCheckedItem item;
-      using (MainWindow form = Start(folder, out item, TimeSpan.FromSeconds(2), program))
+      using (MainWindow form = Start(folder, out item, TimeSpan.FromSeconds(4), program))
       {
         MP3RecordingThreadWrapper thread = (MP3RecordingThreadWrapper)item.Object;
         string mp3 = Path.Combine(folder, "ラジオ " + thread.StartTime.ToString("yyyy-MM-dd") + ".mp3");
         Assert.Equal(mp3, thread.CapturingFileName);
-        Ui.Wait(1200);
+        Ui.Wait(1100);
         Assert.Equal("状態: 録音中", Ui.Get<Label>(form, "InformationLabelStatus").Text);
         Assert.StartsWith("00:00:0", Ui.Get<Label>(form, "InformationLabelTime").Text);
-        Ui.Wait(2300);
+        Ui.Wait(3500);
 
         Assert.False(thread.IsCapturing);
         Assert.Equal(CheckState.Unchecked, item.State);
         double seconds, level;
         Check(mp3, 64, 3, out seconds, out level);
-        Assert.InRange(seconds, 1.0, 3.0);
+        Assert.InRange(seconds, 2.0, 4.0);
         Assert.True(level > 3000, "the tone is in the recording");
         for (int i = 0; i < 50 && (!File.Exists("calls.txt") || File.ReadAllLines("calls.txt").Length < 2); i++) Ui.Wait(100);
         Assert.Equal(new[] { mp3, mp3 }, File.ReadAllLines("calls.txt"));

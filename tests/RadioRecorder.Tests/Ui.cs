@@ -78,21 +78,28 @@ namespace RadioRecorderTests
     }
 
     /// <summary>
-    /// Runs the action on a thread of its own, whose message queue takes the quit message that
-    /// Application.Exit posts.
+    /// Runs the program's message loop on a thread of its own with the form as its main window,
+    /// and the steps once the form is shown: the quit message that Application.Exit posts then
+    /// ends that loop alone.
     /// </summary>
-    public static void Alone(Action action)
+    public static void Run(Func<Form> create, Action<Form> steps)
     {
       Exception failure = null;
       System.Threading.Thread thread = new System.Threading.Thread(delegate()
       {
-        try { action(); }
-        catch (Exception e) { failure = e; }
+        Form form = create();
+        form.Shown += delegate
+        {
+          try { steps(form); }
+          catch (Exception e) { failure = e; }
+          if (form.Visible) form.Dispose();
+        };
+        Application.Run(form);
       });
       thread.SetApartmentState(System.Threading.ApartmentState.STA);
       thread.Start();
       thread.Join();
-      if (failure != null) throw new Exception("failed on its own thread", failure);
+      if (failure != null) throw new Exception("failed in the form's own loop", failure);
     }
 
     /// <summary>A new empty working folder, which recinfo.xml and configure.xml go to.</summary>
