@@ -101,6 +101,7 @@ namespace RadioRecorderTests
         form.Show();
         TaskFrame reservation = Ui.Get<TaskFrame>(form, "Reservation");
         Assert.Equal(1, reservation.Controls.Count);
+        int configureTop = Ui.Get<TaskFrame>(form, "taskConfigure").Top;
         Ui.Get<ExtendedCheckedListBox>(form, "ReserveBox").SelectedIndex = 0;
 
         Assert.Equal("深夜便", Ui.Get<Label>(form, "InformationLabelName").Text);
@@ -110,6 +111,10 @@ namespace RadioRecorderTests
         Assert.Equal("状態: 停止中", Ui.Get<Label>(form, "InformationLabelStatus").Text);
         Assert.Equal(3, reservation.Controls.Count);
         Assert.Equal(5, Ui.Get<TaskFrame>(form, "Information").Controls.Count);
+        TaskFrame configure = Ui.Get<TaskFrame>(form, "taskConfigure");
+        Assert.True(configure.Top > configureTop);
+        Assert.Equal(reservation.Bottom + 33, configure.Top);
+        Assert.Equal(configure.Bottom + 33, Ui.Get<TaskFrame>(form, "Information").Top);
       }
     }
 
@@ -177,20 +182,6 @@ namespace RadioRecorderTests
         icon.ContextMenu.MenuItems[0].PerformClick();
         Assert.True(form.Visible);
       }
-    }
-
-    [Fact]
-    public void TheTaskFramesStackAgainWhenAFrameGrows()
-    {
-      TaskPane pane = new TaskPane();
-      TaskFrame first = new TaskFrame(), second = new TaskFrame();
-      first.Height = 40;
-      pane.Controls.Add(first);
-      pane.Controls.Add(second);
-      Assert.Equal(33, first.Top);
-      Assert.Equal(33 + 40 + 33, second.Top);
-      first.Height = 100;
-      Assert.Equal(33 + 100 + 33, second.Top);
     }
   }
 }
