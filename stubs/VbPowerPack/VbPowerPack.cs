@@ -95,10 +95,9 @@ namespace VbPowerPack
       using (Pen pen = new Pen(CaptionHighlightColor)) g.DrawLine(pen, band.Left, band.Bottom - 1, band.Right, band.Bottom - 1);
       using (Font font = new Font(Font, FontStyle.Bold))
       {
-        Brush brush = Brushes.White;
         StringFormat format = new StringFormat();
         format.LineAlignment = StringAlignment.Center;
-        g.DrawString(Text, font, brush, new RectangleF(band.X + 6, band.Y, band.Width - 6, band.Height), format);
+        g.DrawString(Text, font, Brushes.White, new RectangleF(band.X + 6, band.Y, band.Width - 6, band.Height), format);
       }
     }
   }
