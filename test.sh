@@ -2,7 +2,7 @@
 # Installs what is missing, builds everything and runs the tests under Xvfb with a window manager.
 set -euo pipefail
 cd "$(dirname "$0")"
-packages="mono-devel libmono-system-windows-forms4.0-cil libmono-system-runtime-serialization-formatters-soap4.0-cil libmp3lame0 lame xvfb xauth openbox"
+packages="gcc mono-devel libmono-system-windows-forms4.0-cil libmono-system-runtime-serialization-formatters-soap4.0-cil libmp3lame0 lame xvfb xauth openbox"
 if ! dpkg -s $packages >/dev/null 2>&1; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y $packages

@@ -185,7 +185,8 @@ namespace VbPowerPack
       window.Location = new Point(area.Right - window.Width - 8, area.Bottom - window.Height - 8);
       Timer timer = new Timer();
       timer.Interval = DefaultTimeout;
-      timer.Tick += delegate { timer.Dispose(); window.Close(); };
+      // Dispose, not Close: a form that a modal box has disabled ignores Close.
+      timer.Tick += delegate { timer.Dispose(); window.Dispose(); };
       window.Show();
       timer.Start();
     }
