@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
@@ -62,6 +63,17 @@ namespace RadioRecorderTests
         Assert.Equal(new[] { "予約", "RadioRecorderの設定", "情報" },
           Array.ConvertAll(new[] { "Reservation", "taskConfigure", "Information" }, name => Ui.Get<TaskFrame>(form, name).Text));
       }
+
+      // The program starts where it may not write the registry: here its store lies under a file.
+      File.WriteAllText("registry", "");
+      ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(MainWindow).Assembly.Location + "\"") { UseShellExecute = false, RedirectStandardError = true };
+      start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Environment.CurrentDirectory, "registry", "store");
+      using (Process program = Process.Start(start))
+      {
+        bool exited = program.WaitForExit(5000);
+        if (!exited) program.Kill();
+        Assert.False(exited, program.StandardError.ReadToEnd());
+      }
     }
 
     [Fact]
@@ -79,6 +91,12 @@ namespace RadioRecorderTests
         Assert.Single(Ui.Answer(form.Close, DialogResult.No));
         Assert.True(form.Visible);
         Assert.False(File.Exists("recinfo.xml"));
+        MP3RecordingThreadWrapper thread = (MP3RecordingThreadWrapper)Item((MainWindow)form, 0).Object;
+        thread.IsCapturing = true;
+        Assert.Equal(2, Ui.Answer(form.Close, DialogResult.Yes, DialogResult.No).Count);
+        Assert.True(form.Visible);
+        Assert.False(File.Exists("recinfo.xml"));
+        thread.IsCapturing = false;
         Assert.Single(Ui.Answer(form.Close, DialogResult.Yes));
         Assert.False(form.Visible);
       });

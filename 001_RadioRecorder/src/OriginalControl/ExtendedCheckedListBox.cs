@@ -121,9 +121,11 @@ namespace OriginalControl
       str_position = itemHeight + (boundHeight - (int)tmpStrSize.Height) / 2;
 
       g.DrawString (Items[e.Index].ToString(), Font, itemForeBrush, stringoffset_x_ + string_offset, str_position);
+      tmpBackBrush.Dispose();
+      itemForeBrush.Dispose();
 
       // Draw the white box
-      g.FillRectangle(new System.Drawing.SolidBrush(Color.White), 0, boundTop, 0, bounds.Height);
+      g.FillRectangle(Brushes.White, 0, boundTop, stringoffset_x_, bounds.Height);
       // Draw the check box
       int boxwidth = 14;
       // Centers the 14 px box. Example: a 20 px row gives top + 3, and the box is then drawn 2 px

@@ -57,7 +57,8 @@ namespace OriginalControl
 		{
 			Graphics g = pevent.Graphics;
 
-			g.DrawString (Text, Font, new SolidBrush(ForeColor), ImageSize.Width+4, 4);
+			using(Brush brush = new SolidBrush(ForeColor))
+				g.DrawString (Text, Font, brush, ImageSize.Width+4, 4);
 			if( Image != null )
 			{
 				g.DrawImage(Image, 0, 0, ImageSize.Width, ImageSize.Height);
@@ -67,8 +68,12 @@ namespace OriginalControl
 		{
 			// Builds a new font from the current one with only Underline, and MouseLeave switches
 			// back to Regular, so a bold or italic font set in the designer is dropped after the
-			// first hover.
+			// first hover. The replaced font is disposed unless it is the parent's, which the label
+			// uses until its first hover.
+			Font font = Font;
 			Font = new Font (Font, FontStyle.Underline);
+			if(Parent != null && font != Parent.Font)
+				font.Dispose();
 			Cursor = Cursors.Hand;
 			ForeColor = Color.Blue;
 			Invalidate();
@@ -76,7 +81,10 @@ namespace OriginalControl
 		}
 		protected override void OnMouseLeave(EventArgs e)
 		{
+			Font font = Font;
 			Font = new Font (Font, FontStyle.Regular);
+			if(Parent != null && font != Parent.Font)
+				font.Dispose();
 			Cursor = Cursors.Default;
 			ForeColor = Color.Black;
 			Invalidate();

@@ -89,8 +89,15 @@ namespace RadioRecorder
 			this.ResizeTaskFrame(Reservation, 0);
 			this.ResizeTaskFrame(Information, 0);
 
-			Microsoft.Win32.RegistryKey notif = Microsoft.Win32.Registry.Users.CreateSubKey(@".DEFAULT\AppEvents\Schemes\Apps\.Default\SystemNotification\.Current");
-			SystemNotificationSound = (string)notif.GetValue(null);
+			// The sound's name is only read; where the key can't be read the notification has no sound.
+			try
+			{
+				using(Microsoft.Win32.RegistryKey notif = Microsoft.Win32.Registry.Users.OpenSubKey(@".DEFAULT\AppEvents\Schemes\Apps\.Default\SystemNotification\.Current"))
+					SystemNotificationSound = notif == null ? null : (string)notif.GetValue(null);
+			}
+			catch(Exception)
+			{
+			}
 
 			try
 			{
@@ -547,6 +554,7 @@ namespace RadioRecorder
 				thread = (MP3RecordingThreadWrapper)f.infoReservation;				
 				ReserveBox.Items.Add(new ExtendedCheckedItem((Object)thread, CheckState.Checked));
 			}
+			f.Dispose();
 		}
 
 		private void ReserveBox_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -668,6 +676,7 @@ namespace RadioRecorder
 					ReserveBox.Items.RemoveAt(index);
 					ReserveBox.Items.Insert(index, new ExtendedCheckedItem((Object)f.infoReservation, state));
 				}
+				f.Dispose();
 			}
 		}
 
@@ -705,7 +714,8 @@ namespace RadioRecorder
 						if(i == ReserveBox.SelectedIndex)
 							InformationLabelStatus.Text = "状態: 録音中";
 						work = DateTime.Now - thread.StartedTime;
-						InformationLabelTime.Text = String.Format("{0:D2}:{1:D2}:{2:D2}", work.Hours, work.Minutes, work.Seconds);
+						if(i == ReserveBox.SelectedIndex)
+							InformationLabelTime.Text = String.Format("{0:D2}:{1:D2}:{2:D2}", work.Hours, work.Minutes, work.Seconds);
 
 						if(thread.RecordingTime < work)
 						{
@@ -781,12 +791,11 @@ namespace RadioRecorder
 
 							if(!thread.Start(configureDialog.infoFilenameFormat))
 							{
-								MessageBox.Show("スレッドの生成に失敗しました");
 								item.State = CheckState.Unchecked;
 								ReserveBox.Items[i] = item;
+								MessageBox.Show("スレッドの生成に失敗しました");
 							}
-
-							if(configureDialog.infoBeginCall != "" && configureDialog.infoBeginCall != null)
+							else if(configureDialog.infoBeginCall != "" && configureDialog.infoBeginCall != null)
 							{
 								try
 								{
@@ -819,7 +828,7 @@ namespace RadioRecorder
 				return;
 			}
 
-			Exit(false);
+			e.Cancel = !Exit(false);
 		}
 
 		private bool Exit(bool isForce)

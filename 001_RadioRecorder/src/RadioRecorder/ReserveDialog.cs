@@ -79,6 +79,11 @@ namespace RadioRecorder
     {
       if( disposing )
       {
+        // Only the page on show is in Controls; the others are disposed here.
+        foreach (wizardPageBase tmppagebase in WizardPages_)
+        {
+          tmppagebase.Dispose();
+        }
         if (components != null) 
         {
           components.Dispose();

@@ -44,10 +44,10 @@ namespace RadioRecorder.Wizard
             int minute = DateTime.Now.Minute;
             if (DateTime.Now.Minute > 0)
             {
-                minute = (minute + 1) % 60;
+                minute = minute + 1;
             }
             this.infoReserveDate = DateTime.Today;
-            this.infoReserveTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, hour, minute, 0);
+            this.infoReserveTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, hour, 0, 0).AddMinutes(minute);
             // The default length is one hour.
             this.infoRecordingTime = new TimeSpan(0, 1, 0, 0);
             for (int i = 0; i < 7; i++)
