@@ -711,11 +711,12 @@ namespace RadioRecorder
 
 					if(thread.IsCapturing == true)
 					{
-						if(i == ReserveBox.SelectedIndex)
-							InformationLabelStatus.Text = "状態: 録音中";
 						work = DateTime.Now - thread.StartedTime;
 						if(i == ReserveBox.SelectedIndex)
+						{
+							InformationLabelStatus.Text = "状態: 録音中";
 							InformationLabelTime.Text = String.Format("{0:D2}:{1:D2}:{2:D2}", work.Hours, work.Minutes, work.Seconds);
+						}
 
 						if(thread.RecordingTime < work)
 						{
